@@ -99,11 +99,13 @@ public class Host
         LinkScript linkScript = envelope.gameObject.AddComponent<LinkScript>();
         linkScript.envelopeButton = envelope;
         envelope.onClick.AddListener(linkScript.continueAnim);
-        var goTo = typeof(LinkScript).GetMethods().Where(method => method.Name.StartsWith("goTo")).ToList();
-        linkScript.links = goTo.Select(method => "http://localhost/link" + (goTo.IndexOf(method) + 1)).ToArray();
-        foreach (var method in goTo)
+        var goTo = typeof(LinkScript).GetMethods().Where(method => method.Name.StartsWith("goTo")).ToArray();
+        linkScript.links = new string[goTo.Length];
+        for (int i = 0; i < goTo.Length; i++)
         {
-            MakeButton("link" + (goTo.IndexOf(method) + 1), canvas).onClick.AddListener(() => method.Invoke(linkScript, null));
+            var method = goTo[i];
+            linkScript.links[i] = "http://localhost/link" + (i + 1);
+            MakeButton("link" + (i + 1), canvas).onClick.AddListener(() => method.Invoke(linkScript, null));
         }
         SceneManager.RunFrame();
     }
@@ -111,14 +113,14 @@ public class Host
     // "click NAME", "drag X1 Y1 X2 Y2" (mouse), "touch X1 Y1 X2 Y2" or "reload"; then 1.5 s of frames.
     public void Do(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
-        if (words[0] == "click" && buttons.ContainsKey(words[1]))
+        string[] words = line.Split(' ');
+        if (words[0] == "click" && buttons.TryGetValue(words[^1], out Button button))
         {
-            EventSystem.Click(buttons[words[1]]);
+            EventSystem.Click(button);
         }
         if (words[0] == "drag" || words[0] == "touch")
         {
-            int[] at = words.Skip(1).SkipLast(1).Select(int.Parse).ToArray();
+            int[] at = words.Skip(1).Select(int.Parse).ToArray();
             Press(words[0] == "drag", TouchPhase.Began, new Vector3(at[0], at[1]));
             Press(words[0] == "drag", TouchPhase.Ended, new Vector3(at[2], at[3]));
         }
