@@ -36,6 +36,9 @@ public class GameTests
     public void PickingACategoryDealsItsPicturesInClosedPairs()
     {
         host.Do("click animals");
+        host.Do("click card0");
+        host.Do("click animals");
+        Assert.Equal(0, Turn(0));
         CatCollection animals = host.buttons["animals"].GetComponent<CatCollection>();
         Sprite[] dealt = Enumerable.Range(0, 4).Select(i => Card(i).assignedImg).ToArray();
         Assert.All(dealt, picture => Assert.Equal(2, dealt.Count(d => d == picture)));
