@@ -128,7 +128,12 @@ public class Host
         {
             Build();
         }
-        for (int i = 0; i < 90; i++)
+        Frames(90);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
         {
             SceneManager.RunFrame();
         }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -29,8 +28,6 @@ public class GameTests
         host.Do("click animals");
         host.Do("click gallery");
     }
-
-    static void Frames(int count) => Enumerable.Range(0, count).ToList().ForEach(i => SceneManager.RunFrame());
 
     [Fact]
     public void PickingACategoryDealsItsPicturesInClosedPairs()
@@ -74,19 +71,19 @@ public class GameTests
         int other = Partner(false);
         Button button = host.buttons["card" + other];
         EventSystem.Click(button);
-        Frames(7);
+        Host.Frames(7);
         Assert.Equal(84, Turn(other));
         Assert.Equal("animals-back", button.image.sprite.name);
-        Frames(1);
+        Host.Frames(1);
         Assert.Equal(Card(other).assignedImg, button.image.sprite);
-        Frames(34);
+        Host.Frames(34);
         Assert.Equal(180, Turn(other));
-        Frames(1);
+        Host.Frames(1);
         Assert.Equal(176, Turn(0));
         Assert.False(button.interactable);
-        Frames(17);
+        Host.Frames(17);
         Assert.True(button.interactable);
-        Frames(27);
+        Host.Frames(27);
         Assert.Equal(0, Turn(other));
         Assert.Equal("animals-back", button.image.sprite.name);
     }
@@ -100,9 +97,9 @@ public class GameTests
         Assert.Equal(180, Turn(0));
         int other = Partner(false);
         EventSystem.Click(host.buttons["card" + other]);
-        Frames(61);
+        Host.Frames(61);
         EventSystem.Click(host.buttons["card" + other]);
-        Frames(30);
+        Host.Frames(30);
         host.Do("click card" + other);
         Assert.Equal(180, Turn(other));
     }
