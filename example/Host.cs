@@ -141,8 +141,9 @@ public class Host
 
     void Press(bool mouse, TouchPhase phase, Vector3 position)
     {
-        Input.mouseButtonDown = mouse && phase == TouchPhase.Began;
-        Input.mouseButtonUp = mouse && phase == TouchPhase.Ended;
+        // As in Unity, a touch is reported as the mouse too.
+        Input.mouseButtonDown = phase == TouchPhase.Began;
+        Input.mouseButtonUp = phase == TouchPhase.Ended;
         Input.mousePosition = position;
         Input.touches = mouse ? new Touch[0] : new[] { new Touch(phase, position) };
         SceneManager.RunFrame();

@@ -101,7 +101,8 @@ public class CollectionMenuController : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) {
             firstPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         }
-        if (Input.GetMouseButtonUp(0)) {
+        // A touch is reported as the mouse too; the touch path below takes it.
+        if (Input.GetMouseButtonUp(0) && Input.touches.Length == 0) {
             secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 
