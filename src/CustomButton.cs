@@ -64,7 +64,7 @@ public class CustomButton : MonoBehaviour
         }
         // Opening turns 12 degrees per frame, so 15 frames take 0 to 180 and stop. Closing turns 4
         // per frame, so 45 frames bring it back to 0. The side flag switches at each end, so the
-        // next flip reverses direction.
+        // next flip reverses direction. Both ends allow 2 degrees of float rounding.
         if (rt.eulerAngles.y >= 178 )
         {
             if (sideC)
@@ -73,7 +73,7 @@ public class CustomButton : MonoBehaviour
             }
             sideC = false;
         }
-        if (rt.eulerAngles.y <= 0)
+        if (rt.eulerAngles.y <= 2)
         {
             if (!sideC)
             {

@@ -86,6 +86,11 @@ public class GameTests
         Host.Frames(27);
         Assert.Equal(0, Turn(other));
         Assert.Equal("animals-back", button.image.sprite.name);
+        // Unity's angles carry float rounding: a card closing from a little over 180 still stops.
+        host.Do("click card0");
+        Card(0).GetComponent<RectTransform>().eulerAngles = new Vector3(0, 180.001f);
+        host.Do("click card" + other);
+        Assert.Equal(0, Turn(0), 0.01);
     }
 
     [Fact]
