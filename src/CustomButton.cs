@@ -27,7 +27,7 @@ public class CustomButton : MonoBehaviour
         // Clicks are ignored while a rotation is running.
         if (finishedFlip)
         {
-            Camera.main.GetComponent<MainScript>().InputReciving(this.gameObject.transform.gameObject);
+            Camera.main.GetComponent<MainScript>().InputReciving(this.gameObject);
         }
     }
     public void SetDefaultCard(Sprite df)
